@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonDeleteRecord : MonoBehaviour {
+
+	void OnClick(){
+		// Deletes whichever record the scroll view last centred; the list is then rebuilt.
+		System.IO.File.Delete(EventRecorder.Instance.GetFullPath(RecordPlayer.Instance.recordName));
+		GameObject.Find("Scroll View").GetComponent<RecordList>().refreshRecords();
+		}
+}
