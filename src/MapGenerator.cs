@@ -35,9 +35,9 @@ public class MapGenerator : MonoBehaviour {
 		float[] audioFail = new float[]{
 			0.5f,0.5f,0.5f,2.5f
 		};
-		// Starts at 0 but increments first, so element 0 is skipped; pitch steps 0.5, 0.5 at 0.1 s
-		// intervals, then resets to 1.
-		int i=0;
+		// Starts at -1 and increments first, so element 0 comes first; pitch steps 0.5, 0.5, 0.5 at
+		// 0.1 s intervals, then resets to 1.
+		int i=-1;
 		while(true){
 			i++;
 			audio.pitch = audioFail[i];
