@@ -1,5 +1,6 @@
 // The host's part, which Unity and the game's scene do on a device: builds the scene in code on the
 // stand-in engine, runs the player loop, and turns typed commands into the player's touches.
+using System;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
@@ -7,18 +8,18 @@ using UnityEngine;
 public static class Host {
 	public static int Main(string[] args) {
 		if (args.Length == 0) {
-			System.Console.Error.WriteLine("usage: dotnet run --project example -- FOLDER [--banner]");
+			Console.Error.WriteLine("usage: dotnet run --project example -- FOLDER [--banner]");
 			return 2;
 		}
 		Application.persistentDataPath = Directory.CreateDirectory(args[0]).FullName;
-		BuildScene(System.Array.IndexOf(args, "--banner") > 0);
+		BuildScene(Array.IndexOf(args, "--banner") > 0);
 		PlayerLoop.Run(0);
 		string line;
-		while ((line = System.Console.ReadLine()) != null) {
+		while ((line = Console.ReadLine()) != null) {
 			try {
 				Do(line.Split(' '));
-			} catch (System.Exception) {
-				System.Console.WriteLine("unknown: " + line);
+			} catch (Exception) {
+				Console.WriteLine("unknown: " + line);
 			}
 		}
 		return 0;
@@ -130,7 +131,7 @@ public static class Host {
 			Show();
 			break;
 		default:
-			throw new System.ArgumentException(words[0]);
+			throw new ArgumentException(words[0]);
 		}
 	}
 
@@ -151,7 +152,7 @@ public static class Host {
 			Transform parent = shown.transform.parent;
 			if (parent != null && parent.gameObject.GetComponent<UIGrid>() != null) line += " y " + shown.transform.localPosition.y;
 			if (audio != null && audio.pitch != 1) line += " pitch " + audio.pitch;
-			System.Console.WriteLine(line);
+			Console.WriteLine(line);
 		}
 	}
 }

@@ -132,7 +132,7 @@ namespace UnityEngine {
 	/// Time.time on, starting new behaviours, calling Update on all, then the coroutines that are due.
 	/// </summary>
 	public static class PlayerLoop {
-		public const float frameTime = 1f / 64;
+		const float frameTime = 1f / 64;
 		internal class Routine {
 			internal MonoBehaviour owner;
 			internal string name;
