@@ -168,7 +168,8 @@ namespace UnityEngine {
 		// Runs a coroutine up to its next yield; it ends with its object, or where it throws.
 		static void Step(Routine routine) {
 			try {
-				if (GameObject.Live().Contains(routine.owner.gameObject) && routine.body.MoveNext()) {
+				GameObject owner = routine.owner.gameObject;
+				if (owner.active && GameObject.scene.Contains(owner) && routine.body.MoveNext()) {
 					WaitForSeconds wait = routine.body.Current as WaitForSeconds;
 					routine.due = Time.time + Math.Max(wait == null ? 0 : wait.seconds, frameTime);
 					return;
