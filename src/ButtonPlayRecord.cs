@@ -10,7 +10,8 @@ public class ButtonPlayRecord : MonoBehaviour {
 			// One press toggles playback; release is ignored, so the sprite follows isPlaying.
 			if(!recordPlayer.isPlaying){
 				recordPlayer.play();
-				GetComponent<UISprite>().spriteName = btnPlayOn.spriteName;
+				if(recordPlayer.isPlaying)
+					GetComponent<UISprite>().spriteName = btnPlayOn.spriteName;
 			}else{
 				recordPlayer.stop();
 				GetComponent<UISprite>().spriteName = btnPlayOff.spriteName;

@@ -17,6 +17,8 @@ public class MetronomeTick : MonoBehaviour {
 
 	public void play(){
 		isPlaying = true;
+		// A chain from a recording stopped less than a beat ago would still run beside the new one.
+		StopCoroutine("playMetronome");
 		StartCoroutine("playMetronome");
 	}
 	public void stop(){
@@ -25,13 +27,13 @@ public class MetronomeTick : MonoBehaviour {
 	}
 
 	public void setDelay(int bpm){
-		// Seconds per beat; 120 bpm gives 0.5 s. A bpm of 0 would give infinity.
+		// Seconds per beat; 120 bpm gives 0.5 s; bpmDown keeps bpm at 1 or more.
 		delay = 60f/bpm;
 	}
 
 	/// <summary>
 	/// Re-starts itself each beat while isPlaying; stop only clears the flag, so the last beat
-	/// finishes before the colour resets.
+	/// finishes before the colour resets, unless play starts a new chain first.
 	/// </summary>
 	private IEnumerator playMetronome(){
 		audio.Play();

@@ -26,6 +26,8 @@ public class RecordPlayer : MonoBehaviour {
 		GameObject.Find("DisplayBpm").GetComponentInChildren<UILabel>().text = bpm.ToString();
 	}
 	public void bpmDown(){
+		// Below 1 the metronome's delay would be infinite or negative.
+		if(bpm <= 1) return;
 		bpm --;
 		GameObject.Find("DisplayMetronome").GetComponent<MetronomeTick>().setDelay(bpm);
 		GameObject.Find("DisplayBpm").GetComponentInChildren<UILabel>().text = bpm.ToString();
@@ -38,6 +40,8 @@ public class RecordPlayer : MonoBehaviour {
 	}
 	
 	public void play(){
+		// No record is selected, as when none exists, so there is nothing to play.
+		if(recordName == null) return;
 		isPlaying = true;
 		
 		GameObject[] pads = GameObject.FindGameObjectsWithTag("Pad");
@@ -63,8 +67,8 @@ public class RecordPlayer : MonoBehaviour {
 		while(isPlaying){
 			i ++;
 			
-			// Wraps to repeat the record from the start.
-			if(i == timeOrder.Length){
+			// Wraps to repeat the record from the start, also when a shorter record was parsed meanwhile.
+			if(i >= timeOrder.Length){
 				i=0;
 			}
 			if(i != timeOrder.Length-1){

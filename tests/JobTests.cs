@@ -80,6 +80,12 @@ public class JobTests {
 		string[] output = Play(folder, "center record_1; press Play");
 		PlayedAt(output, "kick", 0);
 		PlayedAt(output, "snare");
+
+		// A shorter record centred while playing goes on from its start.
+		Write("record_3", "0 hihat\n0.25 hihat\n0.5 hihat\n1 null\n");
+		output = Play(folder, "center record_3; press Play; wait 0.75; center record_1; wait 0.5");
+		PlayedAt(output, "hihat", 0, 0.25f, 0.5f);
+		PlayedAt(output, "kick", 1);
 	}
 
 	[Fact]
@@ -92,6 +98,10 @@ public class JobTests {
 		Assert.StartsWith("Play play_on ", play[0]);
 		Assert.StartsWith("Play play_off ", play[1]);
 		Assert.Equal(4, Shown(output, "Sounder(Clone)").Length);
+
+		output = Play(Directory.CreateTempSubdirectory().FullName, "press Play; show");
+		Assert.DoesNotContain(output, line => line.Contains("Exception"));
+		Assert.Empty(Shown(output, "Sounder(Clone)"));
 	}
 
 	[Fact]
