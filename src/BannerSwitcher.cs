@@ -13,7 +13,7 @@ public class BannerSwitcher : MonoBehaviour {
 			float bannerHeight = shortSide*50f/320f;
 			
 			
-			GameObject.Find("background").GetComponent<UIWidget>().bottomAnchor.absolute = (int)bannerHeight;
+			background.GetComponent<UIWidget>().bottomAnchor.absolute = (int)bannerHeight;
 			this.GetComponent<UIWidget>().topAnchor.absolute = (int)bannerHeight;
 			
 			// Fraction of the short side left after the banner, e.g. 1 - 100/640 = 0.84375;

@@ -13,9 +13,7 @@ public class CenterScrollBehavior : MonoBehaviour {
 	void OnTriggerEnter(Collider other){
 		if(other != null){
 			
-			string name = other.gameObject.GetComponent<UILabel>().text;
-			
-			RecordPlayer.Instance.recordName = name;
+			RecordPlayer.Instance.recordName = other.gameObject.GetComponent<UILabel>().text;
 			
 			// Reparses the record at once so Play uses the centred one.
 			RecordPlayer.Instance.generateAudioMap();

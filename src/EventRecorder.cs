@@ -19,7 +19,6 @@ public class EventRecorder : MonoBehaviour {
 	/// </summary>
 	public void startRecord(){
 		int suffix = 0;
-		path = GetFullPath(basicName+suffix);
 		do{
 			suffix ++;
 			path = GetFullPath(basicName+suffix);
@@ -41,10 +40,7 @@ public class EventRecorder : MonoBehaviour {
 		File.ReadAllLines(path);
 	}
 	public string[] readRecord(string localPath){
-		
-		string[] str = File.ReadAllLines(GetFullPath(localPath));
-		
-		return str;
+		return File.ReadAllLines(GetFullPath(localPath));
 	}
 	
 	/// <summary>

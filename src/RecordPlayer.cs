@@ -34,9 +34,7 @@ public class RecordPlayer : MonoBehaviour {
 	}
 	
 	public void generateAudioMap(){
-		string[] str = EventRecorder.Instance.readRecord(recordName);
-		
-		parseMap(str);
+		parseMap(EventRecorder.Instance.readRecord(recordName));
 	}
 	
 	public void play(){
