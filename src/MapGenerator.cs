@@ -7,7 +7,7 @@ public class MapGenerator : MonoBehaviour {
 	/// <summary>
 	/// Each record line holds two space-separated fields: time and sound name.
 	/// </summary>
-	private const int N = 2;
+	private const int fieldCount = 2;
 	public GameObject Element;
 	private GameObject[] pads;
 	public float velocity = 0.01f;
@@ -53,10 +53,10 @@ public class MapGenerator : MonoBehaviour {
 
 		char ch = ' ';
 		// Throws a FormatException if a field is not a number, e.g. the closing "null".
-		float[,] fArray = new float[str.Length,N];
+		float[,] fArray = new float[str.Length,fieldCount];
 		
 		for(int i=0;i<str.Length;i++)
-			for(int j=0;j<N;j++)
+			for(int j=0;j<fieldCount;j++)
 				fArray[i,j] = System.Convert.ToSingle(str[i].Split(ch)[j]);
 		
 		return fArray;
